@@ -408,11 +408,11 @@ namespace FendeZo.Windows.Forms
                 {
                     this.m_Minimum = 0;
                 }
-                if (value > this.m_Maximum)
+                else
                 {
                     this.m_Minimum = value;
                 }
-                if (value < this.m_Minimum)
+                if (this.m_Value < this.m_Minimum)
                 {
                     this.m_Value = this.m_Minimum;
                 }
