@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Drawing.Drawing2D;
 
 namespace FendeZo.Windows.Forms
 {
@@ -49,11 +48,7 @@ namespace FendeZo.Windows.Forms
 
         public void DrawHoverBackground()
         {
-            using (LinearGradientBrush brush = new LinearGradientBrush(Control.ClientRectangle, Control.HoverBackColorOne,
-                                                                       Control.HoverBackColorTwo, Control.BackColorAngle))
-            {
-                Graphics.FillRectangle(brush, Control.ClientRectangle);
-            }
+            DrawGradient(Control.HoverBackColorOne, Control.HoverBackColorTwo);
         }
 
         /// <summary>

@@ -99,10 +99,18 @@ namespace FendeZo.Windows.Forms
 		/// </summary>
 		public virtual void DrawBackground()
 		{
+			DrawGradient(m_Control.BackColorOne, m_Control.BackColorTwo);
+		}
+		
+		/// <summary>
+		/// Fills the client area with a gradient at the control's BackColorAngle
+		/// </summary>
+		protected void DrawGradient(Color one, Color two)
+		{
 			// The gradient spans the whole client area, so the color change is the same whatever
 			// is drawn on top.
-			using(LinearGradientBrush brush = new LinearGradientBrush(m_Control.ClientRectangle, m_Control.BackColorOne,
-			                                                          m_Control.BackColorTwo, m_Control.BackColorAngle)) {
+			using(LinearGradientBrush brush = new LinearGradientBrush(m_Control.ClientRectangle, one,
+			                                                          two, m_Control.BackColorAngle)) {
 				m_Graphics.FillRectangle(brush, m_Control.ClientRectangle);
 			}
 		}
