@@ -36,6 +36,11 @@ namespace FendeZo.Tests
 
             bar.Minimum = -5;
             Assert.Equal(0, bar.Minimum);
+
+            bar.Maximum = 0;
+            Assert.Equal(1, bar.Maximum);
+            Assert.Equal(0, bar.Minimum);
+            Assert.Equal(1, bar.Value);
         }
 
         [Fact]
@@ -110,6 +115,20 @@ namespace FendeZo.Tests
                 using (Bitmap marquee = Painted.Draw(bar))
                 {
                     Assert.True(Painted.Near(marquee.GetPixel(Math.Max(later + 2, 2), 10), Color.Red));
+                }
+
+                // A marquee block at BarColorAngle 0 runs from BarColorOne on its left to BarColorTwo
+                // on its right. The rectangle is read and painted in one UI-thread step.
+                bar.BarColorTwo = Color.Blue;
+                bar.BarColorAngle = 0;
+                bar.BlockWidth = 20;
+                bar.MarqueeStyle = FlexProgressBarMarqueeStyles.Blocks;
+                int x;
+                while ((x = Pump(bar, 20)) < 2 || x > 150) { }
+                using (Bitmap blocks = Painted.Draw(bar))
+                {
+                    Color left = blocks.GetPixel(x, 10), right = blocks.GetPixel(x + 19, 10);
+                    Assert.True(left.R > left.B && right.B > right.R, "block from " + left + " to " + right);
                 }
 
                 bar.Style = FlexProgressBarStyles.Smooth;

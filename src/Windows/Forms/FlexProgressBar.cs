@@ -377,7 +377,7 @@ namespace FendeZo.Windows.Forms
             {
                 if (value < 1)
                 {
-                    this.m_Maximum = 1;
+                    value = 1;
                 }
                 // Setting Maximum below Minimum drags Minimum down to the same value.
                 if (value < this.m_Minimum)

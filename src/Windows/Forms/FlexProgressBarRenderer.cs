@@ -183,7 +183,7 @@ namespace FendeZo.Windows.Forms
 			block.Y = rect.Y;
 			
 			using(LinearGradientBrush brush =
-			      new LinearGradientBrush(block, Control.BarColorOne, Control.BarColorTwo, Control.BackColorAngle))
+			      new LinearGradientBrush(block, Control.BarColorOne, Control.BarColorTwo, Control.BarColorAngle))
 			{
 				while(block.X < rect.X + rect.Width) {
 					Graphics.FillRectangle(brush, block);
