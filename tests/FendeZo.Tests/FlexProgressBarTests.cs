@@ -41,6 +41,10 @@ namespace FendeZo.Tests
             Assert.Equal(1, bar.Maximum);
             Assert.Equal(0, bar.Minimum);
             Assert.Equal(1, bar.Value);
+
+            bar.Minimum = 5;
+            Assert.Equal(5, bar.Maximum);
+            Assert.Equal(5, bar.Value);
         }
 
         [Fact]
@@ -106,9 +110,13 @@ namespace FendeZo.Tests
         public void MarqueeMovesOnceShownAndStopsWhenLeft()
         {
             FlexProgressBar bar = HalfBar();
+            // Set to Marquee long before it has a handle, as a form's designer code would.
+            FlexProgressBar other = new FlexProgressBar { Style = FlexProgressBarStyles.Marquee };
             using (Form form = Painted.OnForm(bar))
             {
                 bar.Style = FlexProgressBarStyles.Marquee;
+                // Painted before the loop posts its first rectangle.
+                Painted.Draw(bar).Dispose();
                 int first = Pump(bar, 300);
                 int later = Pump(bar, 300);
                 Assert.True(later > first, "the marquee moved from " + first + " to " + later);
@@ -131,9 +139,14 @@ namespace FendeZo.Tests
                     Assert.True(left.R > left.B && right.B > right.R, "block from " + left + " to " + right);
                 }
 
+                // The second bar runs its own marquee once it gets a handle, and goes on when the
+                // first bar leaves Marquee.
+                form.Controls.Add(other);
                 bar.Style = FlexProgressBarStyles.Smooth;
                 int stopped = Pump(bar, 100);
+                int otherX = other.MarqueeRectangle.X;
                 Assert.Equal(stopped, Pump(bar, 300));
+                Assert.True(other.MarqueeRectangle.X > otherX, "the second marquee stayed at " + otherX);
             }
         }
 

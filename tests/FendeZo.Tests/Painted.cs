@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
-// The controls share one message loop per thread and FlexProgressBar one marquee thread.
+// The controls share one message loop per thread.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace FendeZo.Tests

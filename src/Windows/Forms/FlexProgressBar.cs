@@ -19,15 +19,15 @@ namespace FendeZo.Windows.Forms
         private static readonly object EventProgressChanged = new object();
 
         // Fields
-        private static Thread m_MarqueeThread;
+        private Thread m_MarqueeThread;
         private bool m_EnableStatusText;
         private bool m_GlassOverlay;
         private bool m_GlassOverlaySpring;
         /// <summary>
-        /// Static like the thread. It holds the last rectangle posted by the marquee loop and is
-        /// exposed through MarqueeRectangle.
+        /// Each bar's own, like its thread. It holds the last rectangle posted by the marquee loop
+        /// and is exposed through MarqueeRectangle.
         /// </summary>
-        private static Rectangle m_MarqueeRectangle;
+        private Rectangle m_MarqueeRectangle;
         private int m_Minimum;
         private bool m_UseSystemRenderer;
         private bool m_UseSystemVertical;
@@ -412,6 +412,11 @@ namespace FendeZo.Windows.Forms
                 {
                     this.m_Minimum = value;
                 }
+                // Setting Minimum above Maximum drags Maximum up to the same value.
+                if (this.m_Maximum < this.m_Minimum)
+                {
+                    this.m_Maximum = this.m_Minimum;
+                }
                 if (this.m_Value < this.m_Minimum)
                 {
                     this.m_Value = this.m_Minimum;
@@ -486,11 +491,12 @@ namespace FendeZo.Windows.Forms
             set
             {
                 this.m_Style = value;
-                // Entering Marquee starts the shared background thread only if none exists.
-                // IsBackground stops that thread from keeping the process alive at exit.
+                // Entering Marquee starts this bar's background thread only if none exists and the
+                // bar has a handle to invoke on; OnHandleCreated starts it otherwise. IsBackground
+                // stops that thread from keeping the process alive at exit.
                 if (this.m_Style == FlexProgressBarStyles.Marquee)
                 {
-                    if (m_MarqueeThread == null)
+                    if (m_MarqueeThread == null && base.IsHandleCreated)
                     {
                         m_MarqueeThread = new Thread(this.RunMarqueeStyle);
                         m_MarqueeThread.IsBackground = true;
@@ -499,9 +505,9 @@ namespace FendeZo.Windows.Forms
                 }
                 else
                 {
-                    // Leaving Marquee aborts the thread and clears the field, so the next switch
-                    // to Marquee starts a fresh thread. The loop also checks Style on each pass
-                    // and exits when it is no longer Marquee.
+                    // Leaving Marquee aborts the thread and clears the field, even when the thread
+                    // has already ended, so the next switch to Marquee starts a fresh thread. The
+                    // loop also checks Style on each pass and exits when it is no longer Marquee.
                     if ((m_MarqueeThread != null) && m_MarqueeThread.IsAlive)
                     {
                         try
@@ -511,8 +517,8 @@ namespace FendeZo.Windows.Forms
                         catch (ThreadAbortException)
                         {
                         }
-                        m_MarqueeThread = null;
                     }
+                    m_MarqueeThread = null;
                     base.Invalidate();
                 }
             }
@@ -711,6 +717,28 @@ namespace FendeZo.Windows.Forms
             renderer.DrawBackground();
             renderer.DrawProgress();
             renderer.DrawBorder();
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            // A bar set to Marquee before it had a handle starts its marquee thread now.
+            if (this.m_Style == FlexProgressBarStyles.Marquee)
+            {
+                this.Style = FlexProgressBarStyles.Marquee;
+            }
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            // The marquee thread invokes on this handle, so it stops before the handle goes, as
+            // when the form closes; OnHandleCreated starts it again for a new handle.
+            if (m_MarqueeThread != null)
+            {
+                m_MarqueeThread.Abort();
+                m_MarqueeThread = null;
+            }
+            base.OnHandleDestroyed(e);
         }
 
         protected override void Dispose(bool disposing)

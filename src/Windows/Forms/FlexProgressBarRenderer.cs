@@ -259,6 +259,10 @@ namespace FendeZo.Windows.Forms
 			if(!Control.Enabled) return;
 			
 			if(Control.Style == FlexProgressBarStyles.Marquee) {
+				// Nothing is drawn before the marquee loop posts its first rectangle, or while the
+				// bar is too low to hold one: no gradient brush can be made for an empty rectangle.
+				if(Control.MarqueeRectangle.Height <= 0) return;
+				
 				switch(Control.MarqueeStyle) {
 					case(FlexProgressBarMarqueeStyles.Blocks):
 						DrawMarqueeBlocks(Control.MarqueeRectangle);
