@@ -52,11 +52,12 @@ namespace FendeZo.Windows.Forms
 
         public void DrawThumbnail()
         {
-            // A null thumbnail draws nothing. A disabled banner draws a grayscale copy, so
-            // Thumbnail must then be a Bitmap or the cast throws.
+            // A null thumbnail draws nothing. A disabled banner draws a grayscale copy, disposed
+            // once drawn, so Thumbnail must then be a Bitmap or the cast throws.
             if (Control.Thumbnail != null)
                 if (!Control.Enabled)
-                    Graphics.DrawImage(ConvertToGrayscale((Bitmap)Control.Thumbnail), GetThumbnailArea());
+                    using (Bitmap grayscale = ConvertToGrayscale((Bitmap)Control.Thumbnail))
+                        Graphics.DrawImage(grayscale, GetThumbnailArea());
                 else
                     Graphics.DrawImage(Control.Thumbnail, GetThumbnailArea());
         }

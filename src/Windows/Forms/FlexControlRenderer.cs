@@ -81,12 +81,10 @@ namespace FendeZo.Windows.Forms
 			                                          		new float[] {0,       0,       0,       1, 0},
 			                                          		new float[] {0,       0,       0,       0, 1}
 			                                          });
-			ImageAttributes attributes = new ImageAttributes();
-			
-			attributes.SetColorMatrix(colorMatrix);
-			
+			using(ImageAttributes attributes = new ImageAttributes())
 			using(Graphics graphics = Graphics.FromImage(newBitmap))
 			{
+				attributes.SetColorMatrix(colorMatrix);
 				graphics.DrawImage(original, new Rectangle(0, 0, original.Width, original.Height),
 				                   0, 0, original.Width, original.Height, GraphicsUnit.Pixel, attributes);
 			}
@@ -107,6 +105,10 @@ namespace FendeZo.Windows.Forms
 		/// </summary>
 		protected void DrawGradient(Color one, Color two)
 		{
+			// An empty client area, as when a docked control's form is minimized, has nothing to
+			// fill and no gradient brush can be made for it.
+			if(m_Control.ClientRectangle.Width == 0 || m_Control.ClientRectangle.Height == 0) return;
+			
 			// The gradient spans the whole client area, so the color change is the same whatever
 			// is drawn on top.
 			using(LinearGradientBrush brush = new LinearGradientBrush(m_Control.ClientRectangle, one,
@@ -175,7 +177,7 @@ namespace FendeZo.Windows.Forms
 			
 			// The pen is one pixel wide; coordinates use Width - 1 and Height - 1 because the last
 			// visible pixel column and row are one less than the size.
-			using(Pen pen = new Pen(new SolidBrush(color), 1)) {
+			using(Pen pen = new Pen(color, 1)) {
 				m_Graphics.DrawCurve(pen, left, m_BorderTension);
 				m_Graphics.DrawCurve(pen, right, m_BorderTension);
 				m_Graphics.DrawCurve(pen, top, m_BorderTension);
@@ -230,7 +232,7 @@ namespace FendeZo.Windows.Forms
 		/// <param name="color">The color to use to draw the border</param>
 		protected void DrawSquaredBorder(Color color)
 		{
-			using(Pen pen = new Pen(new SolidBrush(color), 1))
+			using(Pen pen = new Pen(color, 1))
 			{
 				m_Graphics.DrawLine(pen, 0, 0,
 				                    m_Control.ClientRectangle.Width, 0);

@@ -18,7 +18,9 @@ namespace FendeZo.Windows.Forms
 		/// </summary>
 		private void DrawBar()
 		{
-			if(Control.Value == 0) return;
+			// An empty client area, as when a docked bar's form is minimized, has nothing to fill
+			// and no gradient brush can be made for it.
+			if(Control.Value == 0 || Control.ClientRectangle.Width == 0 || Control.ClientRectangle.Height == 0) return;
 			
 			switch(Control.Style)
 			{
@@ -339,7 +341,9 @@ namespace FendeZo.Windows.Forms
 					x = Control.Width - 6 - Graphics.MeasureString(Control.StatusText, Control.StatusFont).Width;
 					break;
 			}
-			Graphics.DrawString(Control.StatusText, Control.StatusFont, new SolidBrush(Control.StatusTextColor), x, y);
+			using(SolidBrush brush = new SolidBrush(Control.StatusTextColor)) {
+				Graphics.DrawString(Control.StatusText, Control.StatusFont, brush, x, y);
+			}
 		}
 		
 		/// <summary>
