@@ -118,15 +118,21 @@ namespace FendeZo.Windows.Forms {
             get { return m_Thumbnail; }
             set {
                 // The picture is always stored as a 48 by 48 copy whatever its source size, so the
-                // getter returns that copy, not the image assigned. Assigning null leaves the
-                // current thumbnail in place but still repaints.
-                if (value != null) m_Thumbnail = value.GetThumbnailImage(48, 48, null, System.IntPtr.Zero);
+                // getter returns that copy, not the image assigned; the copy it replaces is the
+                // banner's own and is disposed. Assigning null leaves the current thumbnail in place
+                // but still repaints.
+                if (value != null)
+                {
+                    Image previous = m_Thumbnail;
+                    m_Thumbnail = value.GetThumbnailImage(48, 48, null, System.IntPtr.Zero);
+                    if (previous != null) previous.Dispose();
+                }
                 Invalidate();
             }
         }
 
         //Sets the thumbnail size
-        [DefaultValue(typeof(Size), "{Width=16, 16}"), Category("Flex Extension"), Description("Sets the thumbnail size")]
+        [DefaultValue(typeof(Size), "16, 16"), Category("Flex Extension"), Description("Sets the thumbnail size")]
         public Size ThumbnailSize {
             get { return m_ThumbnailSize; }
             set {

@@ -114,14 +114,14 @@ namespace FendeZo.Windows.Forms
             {
                 X = thumbnailArea.Right + 6,
                 Y = 3,
-                Width = Control.Width - 6
+                Width = Control.Width - thumbnailArea.Right - 12
             };
 
             using (Font font = new Font(Control.Font.FontFamily, 16, GraphicsUnit.Pixel))
             {
-                // The height comes from the measured title text, which places the description
-                // directly below it.
-                rectangle.Height = (int)(Graphics.MeasureString(Control.Title, font).Height);
+                // The height comes from the title text measured at that width, wrapped lines
+                // included, which places the description directly below it.
+                rectangle.Height = (int)(Graphics.MeasureString(Control.Title, font, rectangle.Width).Height);
             }
 
             return rectangle;

@@ -301,7 +301,7 @@ namespace FendeZo.Windows.Forms
             }
         }
 
-        [DefaultValue(typeof(Size), "{Width=16, 16}"), Description("Sets the thumbnail size"), Browsable(true), Category("Flex Extension")]
+        [DefaultValue(typeof(Size), "16, 16"), Description("Sets the thumbnail size"), Browsable(true), Category("Flex Extension")]
         public Size ThumbnailSize
         {
             get

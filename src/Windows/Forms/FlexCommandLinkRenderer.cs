@@ -29,15 +29,17 @@ namespace FendeZo.Windows.Forms
             get { return new Rectangle(new Point(6, 6), Control.ThumbnailSize); }
         }
 
-        // The title sits right of the thumbnail, as high as the 16 px title text measures.
+        // The title sits right of the thumbnail, as high as the 16 px title text measures when
+        // wrapped at its width.
         private Rectangle TitleArea
         {
             get
             {
+                int width = Control.Width - ThumbnailArea.Right - 12;
                 using (Font font = new Font(Control.Font.FontFamily, 16, GraphicsUnit.Pixel))
                 {
-                    return new Rectangle(ThumbnailArea.Right + 6, 3, Control.Width - 6,
-                                         (int)Graphics.MeasureString(Control.Title, font).Height);
+                    return new Rectangle(ThumbnailArea.Right + 6, 3, width,
+                                         (int)Graphics.MeasureString(Control.Title, font, width).Height);
                 }
             }
         }
