@@ -1,12 +1,13 @@
+using System;
 using System.IO;
 
 namespace FendeZo.DataStorage
 {
     /// <summary>
-    /// Opens its file as soon as it is constructed and holds the stream in m_FileStream. Any
-    /// content already in the file is discarded.
+    /// Opens its file as soon as it is constructed and holds the stream in m_FileStream until
+    /// Dispose or Delete closes it. Any content already in the file is discarded.
     /// </summary>
-    public class UncompressedPackage : FileSystemInfo
+    public class UncompressedPackage : FileSystemInfo, IDisposable
     {
         #region Fields (2)
         protected FileStream m_FileStream;
@@ -62,13 +63,21 @@ namespace FendeZo.DataStorage
 
         #endregion Properties
 
-        #region Methods (1)
+        #region Methods (2)
 
-        // Public Methods (1) 
+        // Public Methods (2) 
 
+        // The stream is closed first: it does not share delete access, so Windows refuses to
+        // delete a file it holds open.
         public override void Delete()
         {
+            m_FileStream.Close();
             File.Delete(FullPath);
+        }
+
+        public void Dispose()
+        {
+            m_FileStream.Dispose();
         }
 
         #endregion Methods

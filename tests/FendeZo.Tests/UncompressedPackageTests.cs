@@ -24,6 +24,10 @@ namespace FendeZo.Tests
             created.Delete();
             Assert.False(created.Exists);
 
+            // Disposed, the package lets go of its file.
+            using (new UncompressedPackage(directory, "held.pak")) { }
+            using (new FileStream(Path.Combine(directory, "held.pak"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+
             Directory.Delete(directory, true);
         }
     }
