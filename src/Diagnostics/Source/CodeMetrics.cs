@@ -145,8 +145,9 @@ namespace FendeZo.Diagnostics.Source
 		/// <returns>The number of logical lines of Web Source Files in a webDirectory</returns>
 		public static int GetLinesInWebFiles(string webFilesDirectory)
 		{
-			// Each pattern is searched separately, recursing into all subdirectories; a file
-			// matching two patterns would be counted twice.
+			// Each pattern is searched separately, recursing into all subdirectories. A three-letter
+			// pattern such as "*.htm" also matches ".html" on Windows, so only a file whose own
+			// extension is the pattern's is counted, and none is counted twice.
 			string[] extensions = new string[] {
 				"*.asax",
 				"*.aspx",
@@ -169,7 +170,8 @@ namespace FendeZo.Diagnostics.Source
 				FileInfo[] files = new DirectoryInfo(webFilesDirectory).GetFiles(extension, SearchOption.AllDirectories);
 				
 				foreach(FileInfo file in files) {
-					WebLogLinesCount += GetLinesInWebFile(file.FullName);
+					if(string.Equals("*" + file.Extension, extension, StringComparison.OrdinalIgnoreCase))
+						WebLogLinesCount += GetLinesInWebFile(file.FullName);
 				}
 			}
 			return WebLogLinesCount;
