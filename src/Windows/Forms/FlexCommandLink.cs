@@ -102,7 +102,7 @@ namespace FendeZo.Windows.Forms
         private Color m_HoverBorderColor = FlexColors.ActiveBorder;
         private string m_Title = "CommandLink";
         private Color m_PressedBorderColor = FlexColors.PressedBorder;
-        private Size m_ThumbnailSize = new Size(0x10, 0x10);
+        private Size m_ThumbnailSize = new Size(16, 16);
         private Image m_Thumbnail;
         private bool m_MouseHovering;
         private bool m_MousePressed;

@@ -39,10 +39,10 @@ namespace FendeZo.Windows.Forms
         private int m_BarPadding = 1;
         private int m_BlockSpacing = 1;
         private int m_BlockWidth = 10;
-        private int m_GlassOverlayAlpha = 0x23;
+        private int m_GlassOverlayAlpha = 35;
         private int m_MarqueeModifier = 7;
         private FlexProgressBarMarqueeStyles m_MarqueeStyle = FlexProgressBarMarqueeStyles.Smooth;
-        private int m_MarqueeWidth = 0x2d;
+        private int m_MarqueeWidth = 45;
         private int m_Maximum = 100;
         private string m_StatusText = "0%";
         private HorizontalAlignment m_StatusAlignment = HorizontalAlignment.Right;
@@ -81,7 +81,7 @@ namespace FendeZo.Windows.Forms
         }
 
         // Properties
-        [Category("Flex Extension"), Browsable(true), DefaultValue((float)90), Description("Sets the angle of the bars gradient")]
+        [Category("Flex Extension"), Browsable(true), DefaultValue(90f), Description("Sets the angle of the bars gradient")]
         public float BarColorAngle
         {
             get
@@ -259,7 +259,7 @@ namespace FendeZo.Windows.Forms
             }
         }
 
-        [DefaultValue(0x23), Description("Sets the alpha component of the glass overlay on the progress bar"), Category("Flex Extension"), Browsable(true)]
+        [DefaultValue(35), Description("Sets the alpha component of the glass overlay on the progress bar"), Category("Flex Extension"), Browsable(true)]
         public int GlassOverlayAlpha
         {
             get
@@ -270,9 +270,9 @@ namespace FendeZo.Windows.Forms
             {
                 // Clamped to 0..255, the range of a colour's alpha component. For example, 300
                 // becomes 255 and -5 becomes 0.
-                if (value > 0xff)
+                if (value > 255)
                 {
-                    this.m_GlassOverlayAlpha = 0xff;
+                    this.m_GlassOverlayAlpha = 255;
                 }
                 else if (value < 0)
                 {
@@ -339,7 +339,7 @@ namespace FendeZo.Windows.Forms
             }
         }
 
-        [Browsable(true), DefaultValue(0x2d), Category("Flex Extension"), Description("Gets or Sets the width of the marquee")]
+        [Browsable(true), DefaultValue(45), Category("Flex Extension"), Description("Gets or Sets the width of the marquee")]
         public int MarqueeWidth
         {
             get
