@@ -590,7 +590,7 @@ namespace FendeZo.Windows.Forms
             {
                 // The previous value is kept so the setter can work out how much of the bar needs
                 // repainting.
-                int mValue = this.m_Value;
+                int previousValue = this.m_Value;
                 if (value < this.m_Minimum)
                 {
                     this.m_Value = this.m_Minimum;
@@ -611,10 +611,10 @@ namespace FendeZo.Windows.Forms
                 // Value 40 on a 250-pixel client width, this gives 0.4, and the next step turns
                 // that into a 100-pixel fill.
                 float fPercentNew = (float)(this.m_Value - this.m_Minimum) / (float)(this.m_Maximum - this.m_Minimum);
-                float fPercentOld = (float)(mValue - this.m_Minimum) / (float)(this.m_Maximum - this.m_Minimum);
+                float fPercentOld = (float)(previousValue - this.m_Minimum) / (float)(this.m_Maximum - this.m_Minimum);
 
-                rectNew.Width = (int)((float)rectNew.Width * fPercentNew);
-                rectOld.Width = (int)((float)rectOld.Width * fPercentOld);
+                rectNew.Width = (int)(rectNew.Width * fPercentNew);
+                rectOld.Width = (int)(rectOld.Width * fPercentOld);
 
                 // The strip between the old and new fill edges, spanning the full control height
                 // from y = 0. Going from 40 to 60 on 250 pixels gives X = 100 and Width = 150 -
@@ -635,7 +635,7 @@ namespace FendeZo.Windows.Forms
                 // Lowering the value compared with the requested, unclamped value repaints the
                 // whole control so the shrunk fill is cleared. Increases in Smooth style also
                 // repaint fully. Only other styles repaint just the new strip.
-                if (mValue > value)
+                if (previousValue > value)
                 {
                     base.Invalidate();
                 }
