@@ -147,28 +147,28 @@ namespace FendeZo.Windows.Forms
 		{
 			// The four corner curves below each run through four points; with tension 0.75 they
 			// bend a two-pixel step into a rounded corner.
-			Point[] bottom = new Point[] {
+			Point[] bottomLeft = new Point[] {
 				new Point(0, m_Control.ClientRectangle.Height - 5),
 				new Point(0, m_Control.ClientRectangle.Height - 3),
 				new Point(2, m_Control.ClientRectangle.Height - 1),
 				new Point(4, m_Control.ClientRectangle.Height - 1)
 			};
 			
-			Point[] top = new Point[] {
+			Point[] bottomRight = new Point[] {
 				new Point(m_Control.ClientRectangle.Width - 1, m_Control.ClientRectangle.Height - 5),
 				new Point(m_Control.ClientRectangle.Width - 1, m_Control.ClientRectangle.Height - 3),
 				new Point(m_Control.ClientRectangle.Width - 3, m_Control.ClientRectangle.Height - 1),
 				new Point(m_Control.ClientRectangle.Width - 5, m_Control.ClientRectangle.Height - 1)
 			};
 			
-			Point[] left = new Point[] {
+			Point[] topLeft = new Point[] {
 				new Point(0, 4),
 				new Point(0, 2),
 				new Point(2, 0),
 				new Point(4, 0)
 			};
 			
-			Point[] right = new Point[] {
+			Point[] topRight = new Point[] {
 				new Point(m_Control.ClientRectangle.Width - 5, 0),
 				new Point(m_Control.ClientRectangle.Width - 3, 0),
 				new Point(m_Control.ClientRectangle.Width - 1, 2),
@@ -178,10 +178,10 @@ namespace FendeZo.Windows.Forms
 			// The pen is one pixel wide; coordinates use Width - 1 and Height - 1 because the last
 			// visible pixel column and row are one less than the size.
 			using(Pen pen = new Pen(color, 1)) {
-				m_Graphics.DrawCurve(pen, left, m_BorderTension);
-				m_Graphics.DrawCurve(pen, right, m_BorderTension);
-				m_Graphics.DrawCurve(pen, top, m_BorderTension);
-				m_Graphics.DrawCurve(pen, bottom, m_BorderTension);
+				m_Graphics.DrawCurve(pen, topLeft, m_BorderTension);
+				m_Graphics.DrawCurve(pen, topRight, m_BorderTension);
+				m_Graphics.DrawCurve(pen, bottomRight, m_BorderTension);
+				m_Graphics.DrawCurve(pen, bottomLeft, m_BorderTension);
 				
 				// Straight edges start and stop four pixels in from each corner, where the curve
 				// points end, so curves and lines join without overlap.
