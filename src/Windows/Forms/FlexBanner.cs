@@ -145,22 +145,22 @@ namespace FendeZo.Windows.Forms {
         protected override void OnPaint(PaintEventArgs e) {
 
             //Creates the banner renderer
-            FlexBannerRenderer Banner = new FlexBannerRenderer(this, e.Graphics);
+            FlexBannerRenderer renderer = new FlexBannerRenderer(this, e.Graphics);
 
             //Draws the background
-            Banner.DrawBackground();
+            renderer.DrawBackground();
 
             //Draws the border
-            Banner.DrawBorder();
+            renderer.DrawBorder();
 
             //Draws the thumbnail
-            Banner.DrawThumbnail();
+            renderer.DrawThumbnail();
 
             //Draws the title
-            Banner.DrawTitle();
+            renderer.DrawTitle();
 
             //Draws the description
-            Banner.DrawDescription();
+            renderer.DrawDescription();
         }
     }
 }

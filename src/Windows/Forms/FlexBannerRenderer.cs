@@ -81,7 +81,6 @@ namespace FendeZo.Windows.Forms
 
         private Rectangle GetDescriptionArea()
         {
-            Rectangle thumbnailArea = GetThumbnailArea();
             Rectangle titleArea = GetTitleArea();
 
             // Example: a 32 px wide thumbnail puts the title at X = 6 + 32 + 6 = 44, and the
@@ -89,9 +88,9 @@ namespace FendeZo.Windows.Forms
             return new Rectangle()
             {
                 X = titleArea.X,
-                Y = titleArea.Bottom + 0,
-                Width = Control.Width - titleArea.X - 0 - 6,
-                Height = Control.Height - 0 - 6
+                Y = titleArea.Bottom,
+                Width = Control.Width - titleArea.X - 6,
+                Height = Control.Height - 6
             };
         }
 
