@@ -39,9 +39,9 @@ namespace FendeZo.Diagnostics.Source
 
             int CppLogLinesCount = 0;
 
-            foreach (FileInfo csfile in cppfiles)
+            foreach (FileInfo cppfile in cppfiles)
             {
-                CppLogLinesCount += CodeMetrics.GetLinesInCPlusPlusSourceFile(csfile.FullName);
+                CppLogLinesCount += CodeMetrics.GetLinesInCPlusPlusSourceFile(cppfile.FullName);
             }
 
             foreach (FileInfo hfile in hfiles)
@@ -131,8 +131,6 @@ namespace FendeZo.Diagnostics.Source
 		/// <returns>The number of logical lines in web file</returns>
 		public static int GetLinesInWebFile(string webFilePath)
 		{
-			FileInfo file = new FileInfo(webFilePath);
-			
 			// No extension check here: every file passed in is counted line by line.
 			string[] sourceCode = System.IO.File.ReadAllLines(webFilePath);
 			return sourceCode.Count();
